@@ -82,14 +82,11 @@ public class GamePlayUIController : MonoBehaviour
                 hits.text = speedDetectorObj.count + "/" + level_Num;
 
 
-                mytime -= Time.deltaTime;
-
                 remianingTime = TimeSpan.FromSeconds(mytime);
-                // TimeSpan text has the form "hh:mm:ss". For example, 300 s gives "00:05:00", and
-                // Substring(4, 4) yields "5:00".
+                // Minutes and seconds: 300 s shows "5:00" and 650 s shows "10:50".
                 if(remianingTime> TimeSpan.FromSeconds(60))
                 {
-                    timeText.text = " " + remianingTime.ToString().Substring(4, 4);
+                    timeText.text = " " + remianingTime.ToString(@"m\:ss");
                 }
                 else
                 {
@@ -122,7 +119,7 @@ public class GamePlayUIController : MonoBehaviour
             remianingTime = TimeSpan.FromSeconds(mytime);
             if (remianingTime > TimeSpan.FromSeconds(60))
             {
-                timeText.text = " " + remianingTime.ToString().Substring(4, 4);
+                timeText.text = " " + remianingTime.ToString(@"m\:ss");
             }
             else
             {
