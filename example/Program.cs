@@ -17,7 +17,8 @@ Object.FindObjectOfType<MainMenu>().Play();
 Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
 Run(8);
 var levels = Object.FindObjectOfType<AnimationController>().levels_Holder.transform;
-Console.WriteLine("Level buttons at " + string.Join(" ", Enumerable.Range(0, levels.childCount).Select(i => levels.GetChild(i).position)));
+Console.WriteLine("Level buttons slid in: " + Enumerable.Range(0, levels.childCount).Count(i => levels.GetChild(i).position.Equals(new Vector3()))
+    + " of " + levels.childCount);
 
 // The vehicle and level choice is not in these scripts: store what it would, as a desert-story
 // level that is the highest unlocked, and load the level.

@@ -62,7 +62,7 @@ public static class Scenes
         {
             Make("Spawn " + (i + 1), manager.spawn_Points_Holder, x: 100 * i).transform.rotation = Quaternion.LookRotation(new Vector3(1, 0, i));
             Make("Parking " + (i + 1), manager.parking_Points_Holder, x: 100 * i, y: 50);
-            var checkPoint = Make("CheckPoint " + (i + 1), Make("Group " + (i + 1), checkPoints), x: 50 * i, y: 500, tag: "CheckPoint");
+            var checkPoint = Make("CheckPoint " + (i + 1), Make("Group " + (i + 1), checkPoints), x: 50 * i + 50, y: 500, tag: "CheckPoint");
             checkPoint.AddComponent<Collider>();
         }
         manager.vehicleList = new Transform[3];
@@ -93,7 +93,7 @@ public static class Scenes
         ui.deduct = Make("Deduct", canvas, active: false);
         ui.controls = Make("Controls", canvas);
         var complete = Make("Level Complete", ui.gameOverPanel, active: false);
-        Make("Next", complete, active: false);
+        Make("Next", complete);
         ui.gameOverObjects = new[] { complete, Make("Time Up", ui.gameOverPanel, active: false) };
         ui.message = new string[0];
         ui.GC_effect = new AudioClip { name = "Level complete" };

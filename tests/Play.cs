@@ -32,6 +32,25 @@ static class Play
         return Find<GamePlayUIController>();
     }
 
+    // The car drives through the active checkpoint; the checkpoint is returned.
+    public static GameObject Checkpoint()
+    {
+        var checkPoint = GameObject.FindGameObjectWithTag("CheckPoint");
+        Find<SpeedDetector>().gameObject.SendMessage("OnTriggerEnter", checkPoint.GetComponent<Collider>());
+        return checkPoint;
+    }
+
+    public static void Hurdle() => Find<SpeedDetector>().gameObject.SendMessage("OnCollisionEnter",
+        new Collision { collider = GameObject.FindGameObjectWithTag("Hurdle").GetComponent<Collider>() });
+
+    // Every checkpoint of the level at a speed above any floor, then the half second to completion.
+    public static void Finish(int level)
+    {
+        Find<RCC_CarControllerV3>().speed = 200;
+        for (int i = 0; i < level; i++) Checkpoint();
+        Run(0.6f);
+    }
+
     public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
     public static void Run(float seconds, float frame = 0.02f)
