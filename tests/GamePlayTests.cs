@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -263,9 +264,11 @@ public class GamePlayTests
         Play.Checkpoint();
         Engine.Step(0.02f);
         var target = GameObject.FindGameObjectWithTag("CheckPoint").transform;
-        var expected = (target.position - arrow.position).normalized;
-        Assert.Equal(expected.x, arrow.forward.x, 4);
-        Assert.Equal(expected.y, arrow.forward.y, 4);
-        Assert.Equal(expected.z, arrow.forward.z, 4);
+        var toTarget = target.position - arrow.position;
+        var forward = arrow.forward;
+        float length = MathF.Sqrt(toTarget.x * toTarget.x + toTarget.y * toTarget.y + toTarget.z * toTarget.z);
+        Assert.Equal(toTarget.x / length, forward.x, 4);
+        Assert.Equal(toTarget.y / length, forward.y, 4);
+        Assert.Equal(toTarget.z / length, forward.z, 4);
     }
 }
