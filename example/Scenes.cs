@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public const int Levels = 20;
+    const int Levels = 20;
 
     public static void Add()
     {
