@@ -56,6 +56,8 @@ public class GamePlayAnimationsController : MonoBehaviour
 
     public void Resumeanimations()
     {
+        // The slow-down that the pause may still have pending is called off.
+        CancelInvoke("Wait");
         // Time scale goes back to normal first, so the 0.5 second tweens that follow play at
         // normal speed.
         Time.timeScale = 1f;

@@ -108,8 +108,8 @@ public class GamePlayUIController : MonoBehaviour
                 if (mytime <= 0 && !isTimeUp)
                 {
                     isTimeUp = true;
-                    Time.timeScale = 0.000001f;
                     _TimeUp();
+                    Time.timeScale = 0.000001f;
                     timeText.gameObject.SetActive(false);
                     gameOverPanel.SetActive(true);
                     gameOverObjects[1].SetActive(true);

@@ -72,6 +72,7 @@ public class GamePlayTests
         Assert.Equal("Ad: video\n", Play.Output(() => Engine.Step(300)));
         Assert.True(ui.gameOverPanel.activeSelf && ui.gameOverObjects[1].activeSelf);
         Assert.False(ui.timeText.gameObject.activeSelf);
+        Assert.Equal(0.000001f, Time.timeScale);
         Assert.Same(ui.LF_effect, Camera.main.GetComponent<AudioSource>().clip);
         ui.gameOverObjects[1].SetActive(false);
         Assert.Equal("", Play.Output(() => Play.Run(1)));
@@ -239,6 +240,15 @@ public class GamePlayTests
         Play.Run(0.6f);
         Assert.Equal(new Vector3(-1500, 0, 0), ui.pause_Menu.transform.position);
         Assert.All(animations.animatedObjects, panel => Assert.Equal(new Vector3(), panel.transform.position));
+
+        // Resumed before the slow-down is due: it is called off.
+        ui.PauseFunction();
+        animations.Pauseanimations();
+        Play.Run(1);
+        ui.ResumeFunction();
+        animations.Resumeanimations();
+        Play.Run(1);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]
