@@ -26,7 +26,7 @@ public class GamePlayUIController : MonoBehaviour
     public GameObject[] gameOverObjects;
     public string[] message;
     [HideInInspector] public bool isGameCompleted;
-    TimeSpan remianingTime;
+    TimeSpan remainingTime;
     public int earning;
 
     bool isPause;
@@ -82,16 +82,16 @@ public class GamePlayUIController : MonoBehaviour
                 hits.text = speedDetectorObj.count + "/" + level_Num;
 
 
-                remianingTime = TimeSpan.FromSeconds(mytime);
+                remainingTime = TimeSpan.FromSeconds(mytime);
                 // Minutes and seconds: 300 s shows "5:00" and 650 s shows "10:50".
-                if(remianingTime> TimeSpan.FromSeconds(60))
+                if(remainingTime> TimeSpan.FromSeconds(60))
                 {
-                    timeText.text = " " + remianingTime.ToString(@"m\:ss");
+                    timeText.text = " " + remainingTime.ToString(@"m\:ss");
                 }
                 else
                 {
                     // At 45 s the text is "00:00:45", and Substring(6, 2) yields "45".
-                    timeText.text = " " + remianingTime.ToString().Substring(6, 2) + " Sec";
+                    timeText.text = " " + remainingTime.ToString().Substring(6, 2) + " Sec";
                 }
 
 
@@ -116,14 +116,14 @@ public class GamePlayUIController : MonoBehaviour
                 }
             }
 
-            remianingTime = TimeSpan.FromSeconds(mytime);
-            if (remianingTime > TimeSpan.FromSeconds(60))
+            remainingTime = TimeSpan.FromSeconds(mytime);
+            if (remainingTime > TimeSpan.FromSeconds(60))
             {
-                timeText.text = " " + remianingTime.ToString(@"m\:ss");
+                timeText.text = " " + remainingTime.ToString(@"m\:ss");
             }
             else
             {
-                timeText.text = " " + remianingTime.ToString().Substring(6, 2) + " Sec";
+                timeText.text = " " + remainingTime.ToString().Substring(6, 2) + " Sec";
             }
         }
 
